@@ -1,0 +1,44 @@
+using System;
+using System.Web;
+using System.Web.Mvc;
+using Prirovo.Demo.Business;
+using DotNet.DbUtilities;
+using Prirovo.Demo.Model;
+
+namespace CodeBuilderDemo.Controllers
+{
+    public class HomeController : Controller
+    {
+        //
+        // GET: /Home/
+
+        public ActionResult Index()
+        {
+            var list = GetList();
+            return View();
+        }
+        //access数据库
+        private System.Data.DataTable GetList()
+        {
+            // The data source is a fixed absolute path to an Access file read through the Jet OLE
+            // DB provider.
+            DotNet.DbUtilities.IDbHelper dbHelper = new DotNet.DbUtilities.OleDbHelper("Provider=Microsoft.Jet.OLEDB.4.0;data source=" + @"D:\CodeBuilderDemo\db.mdb"
+                                                                                     + ";User Id=admin;Password=;");
+            dbHelper.Open();
+            UserManager userManager = new UserManager(dbHelper);
+            UserEntity userEntity =new UserEntity();
+
+            userEntity.Name = "zzz";
+            userEntity.Birthday = DateTime.Now;
+            string temp = userManager.Add(userEntity);
+            dbHelper.Close();
+
+            // This read happens after the helper is closed, so it relies on the manager opening a
+            // connection of its own.
+            System.Data.DataTable dt = userManager.GetDT();
+            dt = userManager.GetDT();
+
+            return dt;
+        }
+    }
+}
