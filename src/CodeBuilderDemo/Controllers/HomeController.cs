@@ -15,14 +15,14 @@ namespace CodeBuilderDemo.Controllers
         public ActionResult Index()
         {
             var list = GetList();
-            return View();
+            return View(list);
         }
         //access数据库
         private System.Data.DataTable GetList()
         {
-            // The data source is a fixed absolute path to an Access file read through the Jet OLE
-            // DB provider.
-            DotNet.DbUtilities.IDbHelper dbHelper = new DotNet.DbUtilities.OleDbHelper("Provider=Microsoft.Jet.OLEDB.4.0;data source=" + @"D:\CodeBuilderDemo\db.mdb"
+            // The data source is the Access file db.mdb in the app's App_Data, read through the Jet
+            // OLE DB provider.
+            DotNet.DbUtilities.IDbHelper dbHelper = new DotNet.DbUtilities.OleDbHelper("Provider=Microsoft.Jet.OLEDB.4.0;data source=" + "|DataDirectory|db.mdb"
                                                                                      + ";User Id=admin;Password=;");
             dbHelper.Open();
             UserManager userManager = new UserManager(dbHelper);

@@ -199,9 +199,7 @@ namespace Prirovo.Demo.Business
             // Old description rows are deleted first so that repeated calls do not pile up
             // duplicates.
             sqlBuilder.BeginDelete(BaseTableColumnsTable.TableName);
-            // The delete filters on the model's table name, not CurrentTableName, so a custom
-            // table name leaves its old rows in place.
-            sqlBuilder.SetWhere(BaseTableColumnsTable.FieldTableCode, Model.UserTable.TableName);
+            sqlBuilder.SetWhere(BaseTableColumnsTable.FieldTableCode, tableName);
             result += sqlBuilder.EndDelete();
 
             result += SetTableColumns(tableName, tableDescription, "Id", "自动编号");

@@ -1,0 +1,2 @@
+CREATE TABLE UserUU (Id INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, PhotoUrl TEXT, Birthday DATETIME);
+CREATE TABLE BaseTableColumns (TableCode TEXT, TableName TEXT, ColumnCode TEXT, ColumnName TEXT);
