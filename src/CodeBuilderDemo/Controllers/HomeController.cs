@@ -30,8 +30,14 @@ namespace CodeBuilderDemo.Controllers
 
             userEntity.Name = "zzz";
             userEntity.Birthday = DateTime.Now;
-            string temp = userManager.Add(userEntity);
-            dbHelper.Close();
+            try
+            {
+                string temp = userManager.Add(userEntity);
+            }
+            finally
+            {
+                dbHelper.Close();
+            }
 
             // This read happens after the helper is closed, so it relies on the manager opening a
             // connection of its own.
