@@ -32,7 +32,7 @@ namespace CodeBuilderDemo.Controllers
             userEntity.Birthday = DateTime.Now;
             try
             {
-                string temp = userManager.Add(userEntity);
+                userManager.Add(userEntity);
             }
             finally
             {
@@ -41,10 +41,7 @@ namespace CodeBuilderDemo.Controllers
 
             // This read happens after the helper is closed, so it relies on the manager opening a
             // connection of its own.
-            System.Data.DataTable dt = userManager.GetDT();
-            dt = userManager.GetDT();
-
-            return dt;
+            return userManager.GetDT();
         }
     }
 }
