@@ -93,7 +93,7 @@ namespace Prirovo.Demo.Business
         {
             // When no row matches, an entity is still returned, holding its default values (Id 0,
             // the rest null).
-            UserEntity userEntity = new UserEntity((DataTable)this.Get(Model.UserTable.FieldId, id));
+            UserEntity userEntity = new UserEntity(this.Get(Model.UserTable.FieldId, id));
             return userEntity;
         }
         #endregion
